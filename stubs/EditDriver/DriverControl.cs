@@ -98,7 +98,14 @@ namespace BradeVel.BaseClasses.EditDriver
 		{
 			if (!bSave)
 				ctl.Text = (string)m_api[key];
-			else
+			NumericUpDown ud = ctl as NumericUpDown;
+			if (ud != null)
+			{
+				// The value follows the text, kept within the control's range.
+				ud.Value = Math.Min(Math.Max(decimal.Parse(ud.Text), ud.Minimum), ud.Maximum);
+				ud.Text = ud.Value.ToString();
+			}
+			if (bSave)
 				m_api[key] = ctl.Text;
 		}
 
