@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 using BradeVel.BaseClasses.EditDriver;
 using Xunit;
-
-// The panels share one settings store, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 {
@@ -41,6 +41,48 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 				device.ControlInitialize(group, Convert.ToUInt16(api["dev,model"]), (string)api["dev,address"]);
 			}
 			return panel;
+		}
+
+		/// <summary>
+		/// Clicks the panel's Details button; while it is open, each step runs in turn on the
+		/// newest modal form (the dialog or a message box it shows). What is left open is closed.
+		/// </summary>
+		public static void Details(DeviceControl panel, params Action<Form>[] steps)
+		{
+			Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
+			bool posted = false;
+			Exception failure = null;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+				if (posted || top == null)
+					return;
+				// Posted, so that a step that opens a message box leaves the timer free for it.
+				posted = true;
+				top.BeginInvoke((MethodInvoker)delegate
+				{
+					posted = false;
+					try
+					{
+						if (queue.Count > 0)
+							queue.Dequeue()(top);
+						else
+							top.Close();
+					}
+					catch (Exception e)
+					{
+						failure = failure ?? e;
+						top.Close();
+					}
+				});
+			};
+			timer.Start();
+			Get<Button>(panel, "bnDetails").PerformClick();
+			timer.Dispose();
+			if (failure != null)
+				ExceptionDispatchInfo.Capture(failure).Throw();
 		}
 
 		public static T Get<T>(Control panel, string name) where T : Control
