@@ -97,13 +97,14 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		public void NewGUIGivesThePanelOfEachGroupJoinedToTheStore()
 		{
 			DriverAPIs api = Driver.Store();
-			Assert.IsType<PortSIOControl>(Driver.Property.NewGUI(Driver.ID, "guiportsio"));
-			Assert.IsType<MachineSIOControl>(Driver.Property.NewGUI(Driver.ID, "guimachinesio"));
-			foreach (string group in new string[] { "guibitdevice", "guiworddevice", "guidsystemdevice" })
+			string[] groups = { "guiportsio", "guimachinesio", "guibitdevice", "guiworddevice", "guidsystemdevice" };
+			Type[] types = { typeof(PortSIOControl), typeof(MachineSIOControl), typeof(DeviceControl), typeof(DeviceControl), typeof(DeviceControl) };
+			for (int i = 0; i < groups.Length; i++)
 			{
-				DeviceControl panel = Assert.IsType<DeviceControl>(Driver.Property.NewGUI(Driver.ID, group));
+				DriverControl panel = (DriverControl)Driver.Property.NewGUI(Driver.ID, groups[i]);
+				Assert.IsType(types[i], panel);
 				Assert.Same(api, panel.DriverAPIs);
-				Assert.Equal(group, panel.Group);
+				Assert.Equal(groups[i], panel.Group);
 			}
 			Assert.Null(Driver.Property.NewGUI(Driver.ID, "guiother"));
 		}
