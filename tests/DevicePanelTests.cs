@@ -1,5 +1,6 @@
 using System.Linq;
 
+using BradeVel.Host;
 using Xunit;
 
 namespace BradeVel.Drivers.GARNEREX_INVS.Tests
@@ -9,7 +10,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void InverterBitPanelLoadsThePrefixAndSavesTheAddressNormalized()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guibitdevice", "dev,address=BR12.3");
+			DeviceControl panel = (DeviceControl)Program.Open("guibitdevice", "dev,address=BR12.3");
 			Assert.Equal(0u, panel.UpdateData(false));
 			Assert.Equal(new object[] { "...", "BR" }, panel.ComboDeviceType.Items.Cast<object>());
 			Assert.Equal("BR", panel.ComboDeviceType.Text);
@@ -26,7 +27,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		{
 			foreach (string group in new string[] { "guiworddevice", "guidsystemdevice" })
 			{
-				DeviceControl panel = (DeviceControl)Driver.Open(group);
+				DeviceControl panel = (DeviceControl)Program.Open(group);
 				Assert.Equal(0u, panel.UpdateData(false));
 				Assert.Equal(new object[] { "..." }, panel.ComboDeviceType.Items.Cast<object>());
 				Assert.Equal("0000", panel.EditAddress.Text);
@@ -37,7 +38,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void EmptyBadOrNonSystemAddressesAreRefusedAndTheStoredOneStays()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guiworddevice", "dev,address=0012");
+			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice", "dev,address=0012");
 			panel.UpdateData(false);
 			foreach (string address in new string[] { "", "xyz", "12.3", "12345" })
 			{
@@ -46,7 +47,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 			}
 			Assert.Equal("0012", panel.DriverAPIs["dev,address"]);
 
-			panel = (DeviceControl)Driver.Open("guidsystemdevice", "dev,address=BR0001");
+			panel = (DeviceControl)Program.Open("guidsystemdevice", "dev,address=BR0001");
 			Assert.Equal(0u, panel.UpdateData(false));
 			Assert.Equal("0000", panel.EditAddress.Text);
 			panel.EditAddress.Text = "BR0001";
@@ -57,7 +58,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ServoPanelOffersTheDeviceTypesAndSavesThroughTheBase()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guibitdevice", "[node],model=129", "dev,address=c12.3");
+			DeviceControl panel = (DeviceControl)Program.Open("guibitdevice", "[node],model=129", "dev,address=c12.3");
 			Assert.Equal(0u, panel.UpdateData(false));
 			Assert.Equal("0 1 2 3 4 5 6 7 C E F", string.Join(" ", panel.ComboDeviceType.Items.Cast<object>()));
 			Assert.Equal("C", panel.ComboDeviceType.Text);
@@ -68,7 +69,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 			Assert.Equal(0u, panel.UpdateData(true));
 			Assert.Equal("E0005.1", panel.DriverAPIs["dev,address"]);
 
-			panel = (DeviceControl)Driver.Open("guidsystemdevice", "[node],model=128", "dev,address=00010");
+			panel = (DeviceControl)Program.Open("guidsystemdevice", "[node],model=128", "dev,address=00010");
 			Assert.Equal(0u, panel.UpdateData(false));
 			Assert.Equal(new object[] { "0" }, panel.ComboDeviceType.Items.Cast<object>());
 			Assert.Equal("0010", panel.EditAddress.Text);

@@ -1,48 +1,20 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 using BradeVel.BaseClasses.EditDriver;
+using BradeVel.Host;
 using Xunit;
 
 namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 {
 	/// <summary>
-	/// Joins the driver as the host does: a store with the driver's defaults, then NewGUI and,
-	/// for a device panel, ControlInitialize.
+	/// Helpers on the panels that the host stand-in's Program.Open joins as the host does.
 	/// </summary>
 	static class Driver
 	{
-		public const uint ID = 1;
-		public static readonly DriverProperty Property = new DriverProperty();
-
-		public static DriverAPIs Store(params string[] settings)
-		{
-			Hashtable defaults = new Hashtable();
-			foreach (string setting in "[node],model=000 [node],StaNo=1 [sio],siotype=1 [sio],speed=0096 [sio],length=2 [sio],parity=2 [sio],stop=1 [sio],flow=1 [sio],timeout=3 [sio],retry=2 [sio],txwait=0".Split(' '))
-				defaults[setting.Split('=')[0]] = setting.Split('=')[1];
-			DriverAPIs api = new DriverAPIs(ID, defaults);
-			foreach (string setting in settings)
-				api[setting.Split('=')[0]] = setting.Split('=')[1];
-			return api;
-		}
-
-		public static DriverControl Open(string group, params string[] settings)
-		{
-			DriverAPIs api = Store(settings);
-			DriverControl panel = (DriverControl)Property.NewGUI(ID, group);
-			DeviceControl device = panel as DeviceControl;
-			if (device != null)
-			{
-				api["dev,model"] = api["[node],model"];
-				device.ControlInitialize(group, Convert.ToUInt16(api["dev,model"]), (string)api["dev,address"]);
-			}
-			return panel;
-		}
-
 		/// <summary>
 		/// Clicks the panel's Details button; while it is open, each step runs in turn on the
 		/// newest modal form (the dialog or a message box it shows). What is left open is closed.
@@ -96,34 +68,34 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void NewGUIGivesThePanelOfEachGroupJoinedToTheStore()
 		{
-			DriverAPIs api = Driver.Store();
+			DriverAPIs api = Program.Store();
 			string[] groups = { "guiportsio", "guimachinesio", "guibitdevice", "guiworddevice", "guidsystemdevice" };
 			Type[] types = { typeof(PortSIOControl), typeof(MachineSIOControl), typeof(DeviceControl), typeof(DeviceControl), typeof(DeviceControl) };
 			for (int i = 0; i < groups.Length; i++)
 			{
-				DriverControl panel = (DriverControl)Driver.Property.NewGUI(Driver.ID, groups[i]);
+				DriverControl panel = (DriverControl)Program.Property.NewGUI(Program.DriverID, groups[i]);
 				Assert.IsType(types[i], panel);
 				Assert.Same(api, panel.DriverAPIs);
 				Assert.Equal(groups[i], panel.Group);
 			}
-			Assert.Null(Driver.Property.NewGUI(Driver.ID, "guiother"));
+			Assert.Null(Program.Property.NewGUI(Program.DriverID, "guiother"));
 		}
 
 		[Fact]
 		public void NameAndMakerComeFromTheStringResources()
 		{
-			Assert.Equal("GARNEREX inverter and servo (serial)", Driver.Property.GetPropertyName(Driver.ID));
-			Assert.Equal("GARNEREX", Driver.Property.GetPropertyMakerName(Driver.ID));
+			Assert.Equal("GARNEREX inverter and servo (serial)", Program.Property.GetPropertyName(Program.DriverID));
+			Assert.Equal("GARNEREX", Program.Property.GetPropertyMakerName(Program.DriverID));
 		}
 
 		[Fact]
 		public void SummariesTitleTheStoredValues()
 		{
-			Driver.Store("[node],model=005", "[node],StaNo=7", "[sio],speed=0192");
-			string node = (string)Driver.Property.GetPropertySummary(Driver.ID, "[node,summary]");
+			Program.Store("[node],model=005", "[node],StaNo=7", "[sio],speed=0192");
+			string node = (string)Program.Property.GetPropertySummary(Program.DriverID, "[node,summary]");
 			Assert.Equal(new string[] { "Slave address: 7", "Series: 005" }, node.Split(new string[] { Environment.NewLine }, StringSplitOptions.None));
-			Assert.Contains("Speed (bps): 0192", (string)Driver.Property.GetPropertySummary(Driver.ID, "[sio,summary]"));
-			Assert.Null(Driver.Property.GetPropertySummary(Driver.ID, "[dev,summary]"));
+			Assert.Contains("Speed (bps): 0192", (string)Program.Property.GetPropertySummary(Program.DriverID, "[sio,summary]"));
+			Assert.Null(Program.Property.GetPropertySummary(Program.DriverID, "[dev,summary]"));
 		}
 	}
 }

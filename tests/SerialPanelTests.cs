@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using BradeVel.BaseClasses.EditDriver;
+using BradeVel.Host;
 using Xunit;
 
 namespace BradeVel.Drivers.GARNEREX_INVS.Tests
@@ -11,7 +12,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void PortPanelLoadsAndSavesTheStoredCodes()
 		{
-			DriverControl panel = Driver.Open("guiportsio", "[sio],siotype=2", "[sio],speed=0192", "[sio],parity=4", "[sio],timeout=10");
+			DriverControl panel = Program.Open("guiportsio", "[sio],siotype=2", "[sio],speed=0192", "[sio],parity=4", "[sio],timeout=10");
 			Assert.Equal(0u, panel.UpdateData(false));
 			Assert.Equal("19200", Driver.Get<ComboBox>(panel, "cbSpeed").Text);
 			Assert.True(Driver.Get<RadioButton>(panel, "rdRS422_2").Checked);
@@ -32,7 +33,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void OutOfRangeOrTooLongEntriesGoBackToTheLastValue()
 		{
-			DriverControl panel = Driver.Open("guiportsio", "[sio],timeout=10", "[sio],retry=5", "[sio],txwait=7");
+			DriverControl panel = Program.Open("guiportsio", "[sio],timeout=10", "[sio],retry=5", "[sio],txwait=7");
 			panel.UpdateData(false);
 			Driver.Get<NumericUpDown>(panel, "udTimeout").Text = "200";
 			Driver.Get<NumericUpDown>(panel, "udRetry").Text = "1000";
@@ -50,7 +51,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void DefaultButtonPutsBackTheDefaults()
 		{
-			DriverControl panel = Driver.Open("guiportsio", "[sio],speed=1152", "[sio],retry=9");
+			DriverControl panel = Program.Open("guiportsio", "[sio],speed=1152", "[sio],retry=9");
 			panel.UpdateData(false);
 			Driver.Get<Button>(panel, "bnDefault").PerformClick();
 			Assert.Equal("9600", Driver.Get<ComboBox>(panel, "cbSpeed").Text);
@@ -61,7 +62,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void NodePanelLoadsTheProductAndSeriesOfTheModelCode()
 		{
-			DriverControl panel = Driver.Open("guimachinesio", "[node],model=5", "[node],StaNo=4");
+			DriverControl panel = Program.Open("guimachinesio", "[node],model=5", "[node],StaNo=4");
 			Assert.Equal(0u, panel.UpdateData(false));
 			Assert.Equal("Inverter", Driver.Get<ComboBox>(panel, "cbProduct").Text);
 			Assert.Equal("Varispeed L7", Driver.Get<ComboBox>(panel, "cbSeries").Text);
@@ -74,7 +75,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 			Assert.Equal("010", panel.DriverAPIs["[node],model"]);
 			Assert.Equal("31", panel.DriverAPIs["[node],StaNo"]);
 
-			panel = Driver.Open("guimachinesio", "[node],model=129");
+			panel = Program.Open("guimachinesio", "[node],model=129");
 			panel.UpdateData(false);
 			Assert.Equal("Servo", Driver.Get<ComboBox>(panel, "cbProduct").Text);
 			Assert.Equal("AnalogLMotor", Driver.Get<ComboBox>(panel, "cbSeries").Text);
@@ -83,7 +84,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ProductChangeRefillsTheSeriesWithItsFirstEntrySelected()
 		{
-			DriverControl panel = Driver.Open("guimachinesio", "[node],model=005");
+			DriverControl panel = Program.Open("guimachinesio", "[node],model=005");
 			panel.UpdateData(false);
 			ComboBox series = Driver.Get<ComboBox>(panel, "cbSeries");
 			Driver.Get<ComboBox>(panel, "cbProduct").SelectedIndex = 1;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+using BradeVel.Host;
 using Xunit;
 
 namespace BradeVel.Drivers.GARNEREX_INVS.Tests
@@ -19,7 +20,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void InverterDetailsListsTheModelsWordRowsAndThePickedRowIsSaved()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guiworddevice", "[node],model=5", "dev,address=0010");
+			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice", "[node],model=5", "dev,address=0010");
 			panel.UpdateData(false);
 			Driver.Details(panel, dialog =>
 			{
@@ -37,7 +38,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void CancelPutsBackTheAddressTheBitListOpenedWith()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guibitdevice", "[node],model=10", "dev,address=BR10.1");
+			DeviceControl panel = (DeviceControl)Program.Open("guibitdevice", "[node],model=10", "dev,address=BR10.1");
 			panel.UpdateData(false);
 			string picked = null;
 			Driver.Details(panel, dialog =>
@@ -56,7 +57,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void SearchStepsThroughMatchesAndSaysWhenItCannot()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guiworddevice", "dev,address=0001");
+			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice", "dev,address=0001");
 			panel.UpdateData(false);
 			List<int> found = new List<int>();
 			List<string> boxes = new List<string>();
@@ -82,7 +83,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void DoubleClickOnARowSelectsItAndBelowTheRowsDoesNothing()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guiworddevice");
+			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice");
 			panel.UpdateData(false);
 			bool openAfterBlankClick = false;
 			Driver.Details(panel, dialog =>
@@ -103,7 +104,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ResizeMovesTheButtonsAndGrowsTheList()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guiworddevice");
+			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice");
 			panel.UpdateData(false);
 			Driver.Details(panel, dialog =>
 			{
@@ -120,7 +121,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ModelWithoutAFileWarns()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guiworddevice", "[node],model=11");
+			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice", "[node],model=11");
 			panel.UpdateData(false);
 			string box = null;
 			Driver.Details(panel, form => { box = form.Text; form.Close(); });
@@ -130,7 +131,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ServoDetailsPicksDeviceAndAddressKeepingTheBit()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guibitdevice", "[node],model=128", "dev,address=10010.2");
+			DeviceControl panel = (DeviceControl)Program.Open("guibitdevice", "[node],model=128", "dev,address=10010.2");
 			panel.UpdateData(false);
 			Driver.Details(panel, dialog =>
 			{
@@ -151,7 +152,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ServoSystemGroupListsDeviceZeroOnly()
 		{
-			DeviceControl panel = (DeviceControl)Driver.Open("guidsystemdevice", "[node],model=129");
+			DeviceControl panel = (DeviceControl)Program.Open("guidsystemdevice", "[node],model=129");
 			panel.UpdateData(false);
 			string[] rows = null;
 			Driver.Details(panel, dialog => rows = List(dialog).Items.Cast<string>().ToArray());

@@ -1,7 +1,4 @@
 // Stand-in for the host's SDK: the base class of the driver's entry point.
-using System;
-using System.Collections;
-
 namespace BradeVel.BaseClasses.EditDriver
 {
 	/// <summary>

@@ -3,20 +3,23 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 using BradeVel.BaseClasses.EditDriver;
 
 namespace BradeVel.Host
 {
-	static class Program
+	public static class Program
 	{
-		const uint DriverID = 1;
+		public const uint DriverID = 1;
+		public static readonly Drivers.GARNEREX_INVS.DriverProperty Property = new Drivers.GARNEREX_INVS.DriverProperty();
 
-		[STAThread]
-		static int Main(string[] args)
+		/// <summary>
+		/// The driver's store: its default settings, then the given key=value settings.
+		/// </summary>
+		public static DriverAPIs Store(params string[] settings)
 		{
-			// The driver's default settings.
 			Hashtable defaults = new Hashtable();
 			defaults["[node],model"] = "000";
 			defaults["[node],StaNo"] = "1";
@@ -30,30 +33,46 @@ namespace BradeVel.Host
 			defaults["[sio],retry"] = "2";
 			defaults["[sio],txwait"] = "0";
 			DriverAPIs api = new DriverAPIs(DriverID, defaults);
-			for (int i = 1; i < args.Length; i++)
+			foreach (string setting in settings)
 			{
-				int eq = args[i].IndexOf('=');
-				api[args[i].Substring(0, eq)] = args[i].Substring(eq + 1);
+				int eq = setting.IndexOf('=');
+				api[setting.Substring(0, eq)] = setting.Substring(eq + 1);
 			}
+			return api;
+		}
 
-			string group = args.Length > 0 ? args[0] : "";
-			Drivers.GARNEREX_INVS.DriverProperty property = new Drivers.GARNEREX_INVS.DriverProperty();
-			DriverControl panel = property.NewGUI(DriverID, group) as DriverControl;
-			if (panel == null)
-			{
-				Console.WriteLine("unknown group: {0}", group);
-				return 1;
-			}
+		/// <summary>
+		/// The group's panel on a new store, a device panel initialized with the stored model and
+		/// address; null for an unknown group.
+		/// </summary>
+		public static DriverControl Open(string group, params string[] settings)
+		{
+			DriverAPIs api = Store(settings);
+			DriverControl panel = Property.NewGUI(DriverID, group) as DriverControl;
 			DeviceControl device = panel as DeviceControl;
 			if (device != null)
 			{
 				api["dev,model"] = api["[node],model"];
 				device.ControlInitialize(group, Convert.ToUInt16(api["dev,model"]), (string)api["dev,address"]);
 			}
+			return panel;
+		}
+
+		[STAThread]
+		static int Main(string[] args)
+		{
+			string group = args.Length > 0 ? args[0] : "";
+			DriverControl panel = Open(group, args.Skip(1).ToArray());
+			if (panel == null)
+			{
+				Console.WriteLine("unknown group: {0}", group);
+				return 1;
+			}
+			DriverAPIs api = panel.DriverAPIs;
 			panel.UpdateData(false);
 
 			Form form = new Form();
-			form.Text = String.Format("{0} - {1}", property.GetPropertyName(DriverID), property.GetPropertyMakerName(DriverID));
+			form.Text = String.Format("{0} - {1}", Property.GetPropertyName(DriverID), Property.GetPropertyMakerName(DriverID));
 			form.ClientSize = new Size(panel.Width, panel.Height + 40);
 			Button ok = new Button();
 			ok.Text = "OK";
@@ -66,8 +85,8 @@ namespace BradeVel.Host
 				keys.Sort(StringComparer.Ordinal);
 				foreach (string key in keys)
 					Console.WriteLine("{0}={1}", key, api[key]);
-				Console.WriteLine(property.GetPropertySummary(DriverID, "[node,summary]"));
-				Console.WriteLine(property.GetPropertySummary(DriverID, "[sio,summary]"));
+				Console.WriteLine(Property.GetPropertySummary(DriverID, "[node,summary]"));
+				Console.WriteLine(Property.GetPropertySummary(DriverID, "[sio,summary]"));
 				form.Close();
 			};
 			Button cancel = new Button();
