@@ -119,11 +119,10 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			uint			n;
 
 			ctl	= (NumericUpDown)ControlGet("udTimeout");
-			// Four or more characters skip parsing and fall back to the last value, so "1000"
-			// never reaches the range check.
-			if(ctl.Text.Length < 4)
+			// Four or more characters, or text that is not a number (empty, "-"), skip the range
+			// check and fall back to the last value, so "1000" never reaches it.
+			if(ctl.Text.Length < 4 && System.UInt32.TryParse(ctl.Text, out n))
 			{
-				n	= System.UInt32.Parse(ctl.Text);
 				if(bSave)
 				{
 					// Timeout accepts 1 to 127. Out-of-range entries are reset only when saving.
@@ -147,9 +146,8 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			decTimeoutOldVal = ctl.Value;
 
 			ctl	= (NumericUpDown)ControlGet("udRetry");
-			if(ctl.Text.Length < 4)
+			if(ctl.Text.Length < 4 && System.UInt32.TryParse(ctl.Text, out n))
 			{
-				n	= System.UInt32.Parse(ctl.Text);
 				if(bSave)
 				{
 					// Retry and send delay accept 0 to 255.
@@ -171,9 +169,8 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			decRetryOldVal = ctl.Value;
 
 			ctl	= (NumericUpDown)ControlGet("udTxWait");
-			if(ctl.Text.Length < 4)
+			if(ctl.Text.Length < 4 && System.UInt32.TryParse(ctl.Text, out n))
 			{
-				n	= System.UInt32.Parse(ctl.Text);
 				if(bSave)
 				{
 					if(n < 0 || n > 255)

@@ -46,6 +46,14 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 			Driver.Get<NumericUpDown>(panel, "udTimeout").Text = "0";
 			panel.UpdateData(true);
 			Assert.Equal("10", panel.DriverAPIs["[sio],timeout"]);
+
+			Driver.Get<NumericUpDown>(panel, "udTimeout").Text = "";
+			Driver.Get<NumericUpDown>(panel, "udRetry").Text = "-";
+			Driver.Get<NumericUpDown>(panel, "udTxWait").Text = "";
+			Assert.Equal(0u, panel.UpdateData(true));
+			Assert.Equal("10", panel.DriverAPIs["[sio],timeout"]);
+			Assert.Equal("5", panel.DriverAPIs["[sio],retry"]);
+			Assert.Equal("0", panel.DriverAPIs["[sio],txwait"]);
 		}
 
 		[Fact]
