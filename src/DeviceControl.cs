@@ -500,12 +500,12 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			
 			System.Reflection.Assembly	myAssembly = System.Reflection.Assembly.GetAssembly(this.GetType());
 			// Only models 0x80 and 0x81 have a file here: 0x80 gives AnalogRMotor and 0x81 gives
-			// AnalogLMotor.
+			// AnalogLMotor. Any other servo model names no file, so the warning shows.
 			path = string.Format(@"{0}{1}{2}{3}.sdf",
 									System.IO.Path.GetDirectoryName(myAssembly.Location),
 									System.IO.Path.DirectorySeparatorChar,
 									m_resxString.GetString("SDFDir"),
-									SDFfiles[m_usModel-0x80]);
+									m_usModel-0x80 < SDFfiles.Length ? SDFfiles[m_usModel-0x80] : "");
 
 			if(System.IO.File.Exists(path) == false)
 			{

@@ -51,8 +51,14 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 				});
 			};
 			timer.Start();
-			Get<Button>(panel, "bnDetails").PerformClick();
-			timer.Dispose();
+			try
+			{
+				Get<Button>(panel, "bnDetails").PerformClick();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
 			if (failure != null)
 				ExceptionDispatchInfo.Capture(failure).Throw();
 		}

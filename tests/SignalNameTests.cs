@@ -121,11 +121,14 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 		[Fact]
 		public void ModelWithoutAFileWarns()
 		{
-			DeviceControl panel = (DeviceControl)Program.Open("guiworddevice", "[node],model=11");
-			panel.UpdateData(false);
-			string box = null;
-			Driver.Details(panel, form => { box = form.Text; form.Close(); });
-			Assert.Equal("Warning", box);
+			foreach (string model in new string[] { "11", "130" })
+			{
+				DeviceControl panel = (DeviceControl)Program.Open("guiworddevice", "[node],model=" + model);
+				panel.UpdateData(false);
+				string box = null;
+				Driver.Details(panel, form => { box = form.Text; form.Close(); });
+				Assert.Equal("Warning", box);
+			}
 		}
 
 		[Fact]
