@@ -490,7 +490,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 
             do
             {
-                for (int i = iFindCount + 1; i < lbSignalName.Items.Count; i++)
+                for (int i = iFindCount + 1; i < lbSignalName.Items.Count && iOffset < lbSignalName.Items.Count; i++)
                 {
                     iOffset++;
                     strLineBuf = (string)lbSignalName.Items[i];
@@ -522,8 +522,8 @@ namespace BradeVel.Drivers.GARNEREX_INVS
                         }
                     }
                 }
-                // The second pass restarts at row 0. The loop ends once at least Items.Count rows
-                // have been examined, and an empty list exits after one empty pass.
+                // The second pass restarts at row 0 and stops once Items.Count rows have been
+                // examined, so each row counts once. An empty list exits after one empty pass.
                 iFindCount = -1;
             } while (iOffset < lbSignalName.Items.Count);
             // A single partial bit match is accepted. None or several report not found.

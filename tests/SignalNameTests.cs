@@ -78,6 +78,17 @@ namespace BradeVel.Drivers.GARNEREX_INVS.Tests
 			}, box => { boxes.Add(box.Text); box.Close(); }, box => { boxes.Add(box.Text); box.Close(); });
 			Assert.Equal(new int[] { 3, 4, 3 }, found);
 			Assert.Equal(new string[] { "Warning", "Information" }, boxes);
+
+			// A bit address that only one row shares by its first four characters finds that row.
+			panel = (DeviceControl)Program.Open("guibitdevice", "dev,address=BR1.0");
+			panel.UpdateData(false);
+			Driver.Details(panel, dialog =>
+			{
+				Driver.Get<TextBox>(dialog, "tbSearch").Text = "0020.5";
+				Driver.Get<Button>(dialog, "btSearch").PerformClick();
+				found.Add(List(dialog).SelectedIndex);
+			});
+			Assert.Equal(6, found[3]);
 		}
 
 		[Fact]
