@@ -392,6 +392,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			SignalName	frmSignalName = new SignalName(this);
 			
 			frmSignalName.ShowDialog();
+			frmSignalName.Dispose();
 			
 		}	// end bnDetails_Click()
 		
@@ -515,6 +516,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			SignalName	frmSignalName = new SignalName(this);
 			
 			frmSignalName.ShowDialog();
+			frmSignalName.Dispose();
 		}
 		#endregion
 	}	// end class DeviceControl

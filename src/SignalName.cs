@@ -289,10 +289,11 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             // closer than this.
             iFixedDistance = pSelect.Y - pLB.Y - lbSignalName.Height;
 
+            StreamReader SReader = null;
             try
             {
                 // ファイルを開く
-                StreamReader SReader = File.OpenText(controls1.path);
+                SReader = File.OpenText(controls1.path);
                 string strLineBuf;
                 string strBegin=null;
                 string strEnd=null;
@@ -319,7 +320,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
                 }
                 int iSearch, iOffset, ii;
                 // The end marker is required. Reaching end of file first gives a null line, and
-                // the resulting exception ends loading in the catch below.
+                // the resulting exception ends loading in the catch below, which closes the file.
                 while ((strLineBuf = SReader.ReadLine()) != strEnd)
                 {
                     iOffset = 0;
@@ -349,6 +350,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             catch
             {
                 // エラー時個別ファイルオープン失敗は正常扱いで無処理
+                if (SReader != null) SReader.Close();
             }
         }
 
@@ -736,6 +738,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             catch
             {
                 // エラー時個別ファイルオープン失敗は正常扱いで無処理
+                if (m_SReader != null) m_SReader.Close();
                 Cursor = System.Windows.Forms.Cursors.Default;
             }
         }
