@@ -37,7 +37,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 
         private bool bRePaint;
 
-        DeviceControl controls1 = new DeviceControl();
+        DeviceControl m_DeviceControl;
 
         /// <summary>
         ///  // デザイナ変数
@@ -51,10 +51,10 @@ namespace BradeVel.Drivers.GARNEREX_INVS
         public SignalName(DeviceControl ctr)
         {
             InitializeComponent();
-            controls1 = ctr;
+            m_DeviceControl = ctr;
             // 信号名設定画面呼出元の機種名とアドレスを保存
-            oldstrAddress = controls1.EditAddress.Text;
-            m_strOldDevice = controls1.ComboDeviceType.Text;
+            oldstrAddress = m_DeviceControl.EditAddress.Text;
+            m_strOldDevice = m_DeviceControl.ComboDeviceType.Text;
 
             // resourceファイル
             m_resxString = new System.Resources.ResourceManager("BradeVel.Drivers.GARNEREX_INVS.String", System.Reflection.Assembly.GetExecutingAssembly());
@@ -257,7 +257,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             this.StartPosition = ((System.Windows.Forms.FormStartPosition)(resources.GetObject("$this.StartPosition")));
             this.Text = resources.GetString("$this.Text");
             this.SizeChanged += new System.EventHandler(this.ReferenceSizeChange);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.lbSignalName_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.SignalName_Paint);
             this.ResumeLayout(false);
 
         }
@@ -269,7 +269,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
         {
             // 基本コントロール初期化
 
-            if (controls1.IsServoModel)
+            if (m_DeviceControl.IsServoModel)
             {
                 // SH-6nの時
                 ServoControlInitialize();
@@ -293,13 +293,13 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             try
             {
                 // ファイルを開く
-                SReader = File.OpenText(controls1.path);
+                SReader = File.OpenText(m_DeviceControl.path);
                 string strLineBuf;
                 string strBegin=null;
                 string strEnd=null;
                 // Bit lists sit between markers with a "-B" suffix, so one file can hold both a
                 // bit and a word section.
-                if (controls1.BitFlag)
+                if (m_DeviceControl.BitFlag)
                 {
                     strBegin = "[SigData]-B";
                     strEnd = "[SigDataEnd]-B";
@@ -335,7 +335,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
                     lbSignalName.Items.Add(strLineBuf);
                 }
                 SReader.Close();
-                string strAddress = controls1.EditAddress.Text;
+                string strAddress = m_DeviceControl.EditAddress.Text;
                 // The initial match looks only at the first 9 characters of each row, using the
                 // address the panel holds now.
                 if (!SearchIdentifer(strAddress, true))
@@ -356,7 +356,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 
         private void lb_SelectedIndexChange(object sender, System.EventArgs e)
         {
-            if (controls1.IsServoModel)
+            if (m_DeviceControl.IsServoModel)
             {
                 // SH6n
                 ServoSelectedIndexChange(sender, e);
@@ -371,7 +371,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             string strBuf = lbSignalName.SelectedItem.ToString();
             string strAddress = string.Empty;
 
-            if (controls1.BitFlag)
+            if (m_DeviceControl.BitFlag)
             {
                 // Bit rows need at least 5 characters and word rows at least 4, or Substring
                 // throws. Example: a row starting "ABCD.7" gives "ABCD.7", while "ABCD" followed
@@ -392,9 +392,9 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             }
             // Invalidate plus Update repaints the panel at once, so it shows the new address while
             // the dialog is still open.
-            controls1.EditAddress.Text = strAddress;
-            controls1.Invalidate();
-            controls1.Update();
+            m_DeviceControl.EditAddress.Text = strAddress;
+            m_DeviceControl.Invalidate();
+            m_DeviceControl.Update();
         }
         /// 選択ボタン押下時
         private void btSelect_Click(object sender, System.EventArgs e)
@@ -425,12 +425,12 @@ namespace BradeVel.Drivers.GARNEREX_INVS
         private void btCancle_Click(object sender, System.EventArgs e)
         {
             // 起動時の機種、アドレスに
-            controls1.ComboDeviceType.Text = m_strOldDevice;
+            m_DeviceControl.ComboDeviceType.Text = m_strOldDevice;
             // Esc also reaches this handler, since btCancle is the form's CancelButton and the
             // control box is hidden.
-            controls1.EditAddress.Text = oldstrAddress;
-            controls1.Invalidate();
-            controls1.Update();
+            m_DeviceControl.EditAddress.Text = oldstrAddress;
+            m_DeviceControl.Invalidate();
+            m_DeviceControl.Update();
             Close();	// このフォームを閉じる
         }
 
@@ -467,7 +467,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
         //bInit trueでデバイス選択時の読み上げ falseで文字列検索
         private bool SearchIdentifer(string strKeyWord, bool bInit)
         {
-            if (controls1.IsServoModel)
+            if (m_DeviceControl.IsServoModel)
             {
                 // SH-6nの時
                 return ServoSearchIdentifer(strKeyWord);
@@ -513,7 +513,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
                     {
                         // Only tried when the full keyword missed. It compares the first four
                         // characters, so with keyword "ABCD.3" every row starting "ABCD" counts.
-                        if ((controls1.BitFlag) && (strKeyWord.Length >= 4) && (strLineBuf.Length >= 4) && (strKeyWord.Substring(0, 4) == strLineBuf.Substring(0, 4)))
+                        if ((m_DeviceControl.BitFlag) && (strKeyWord.Length >= 4) && (strLineBuf.Length >= 4) && (strKeyWord.Substring(0, 4) == strLineBuf.Substring(0, 4)))
                         {
                             // bit信号でデバイスと番号だけで一致した時
                             // この時2つ以上一致する場合がある
@@ -542,7 +542,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
         /// Runs on the form's Paint. Only the first paint after loading scrolls the selected row to
         /// the top; later paints leave the scroll position alone.
         /// </summary>
-        private void lbSignalName_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void SignalName_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             // 再表示時選択を最上部へ
             if (bRePaint)
@@ -671,14 +671,14 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             try
             {
                 // ファイルを開く
-                if (File.Exists(controls1.path) == false)
+                if (File.Exists(m_DeviceControl.path) == false)
                 {
                     // ファイルがなければ終了
                     Cursor = System.Windows.Forms.Cursors.Default;
                     return;
                 }
                 // Kept in a field because ReadDeviceInfo continues reading from it line by line.
-                m_SReader = File.OpenText(controls1.path);
+                m_SReader = File.OpenText(m_DeviceControl.path);
 
                 // [sigdata]行確認
                 while ((strLineBuf = m_SReader.ReadLine()) != "[SigData]")
@@ -696,11 +696,11 @@ namespace BradeVel.Drivers.GARNEREX_INVS
                 {
                     // For the system group, only rows whose first character equals
                     // GARNEREX_INVS_SERVO_DEVICE_0 are listed. Other groups list every row.
-                    if (controls1.DevGroup == "guidsystemdevice")
+                    if (m_DeviceControl.DevGroup == "guidsystemdevice")
                     {
                         // デバイス,システム情報
                         strBuf2 = m_strAddress.Substring(0, 1);
-                        if (strBuf2 == controls1.GARNEREX_INVS_SERVO_DEVICE_0)
+                        if (strBuf2 == m_DeviceControl.GARNEREX_INVS_SERVO_DEVICE_0)
                         {
                             AddDeviceList(m_strAddress, m_strInfo);
                         }
@@ -763,10 +763,10 @@ namespace BradeVel.Drivers.GARNEREX_INVS
             str_lb_type = strBuf.Substring(0, strBuf.IndexOf("\t", 0));
 
             // デバイス種は先頭1文字として格納する
-            controls1.ComboDeviceType.Text = str_lb_type.Substring(0, 1);
+            m_DeviceControl.ComboDeviceType.Text = str_lb_type.Substring(0, 1);
             strAddress = str_lb_type.Substring(1);
 
-            if (controls1.DevGroup == "guibitdevice")
+            if (m_DeviceControl.DevGroup == "guibitdevice")
             {
                 // ビットデバイスでは.以下があるかないかで処理を変える
                 intBuf = oldstrAddress.IndexOf(".", 0);
@@ -783,9 +783,9 @@ namespace BradeVel.Drivers.GARNEREX_INVS
                     strAddress = strAddress + ".0";
                 }
             }
-            controls1.EditAddress.Text = strAddress;
-            controls1.Invalidate();
-            controls1.Update();
+            m_DeviceControl.EditAddress.Text = strAddress;
+            m_DeviceControl.Invalidate();
+            m_DeviceControl.Update();
         }
 
         private bool ServoSearchIdentifer(string strKeyWord)
