@@ -210,7 +210,6 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 				return base.DoDataExchange(bSave);
 			}
 			
-			object objVal;
 			ushort model;
 			string strDeviceItem;
 			bool bitDevice;
@@ -221,8 +220,7 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 
 			try
 			{
-				objVal = m_api["dev,model"];
-				model = Convert.ToUInt16(objVal);
+				model = Convert.ToUInt16(m_api["dev,model"]);
 
 				if(bSave)
 				{
@@ -240,14 +238,14 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 						bitDevice = true;
 					// Parsing and then re-formatting the text normalizes it, so the stored form is
 					// the one DeviceItemToString produces. Text over 32 characters is refused.
-					if(strDeviceItem.Length <= 0x20 && m_api.StringToDeviceItem(model, strDeviceItem, ref btpDevice, bitDevice) == (uint)0
-						&& m_api.DeviceItemToString(model, btpDevice, ref strDeviceItem, bitDevice) == (uint)0)
+					if(strDeviceItem.Length <= 0x20 && m_api.StringToDeviceItem(model, strDeviceItem, ref btpDevice, bitDevice) == 0
+						&& m_api.DeviceItemToString(model, btpDevice, ref strDeviceItem, bitDevice) == 0)
 					{
 						// In the system-device group the item must also be a system device item.
 						if(this.Group != "guidsystemdevice" || m_api.IsSystemDeviceItem(btpDevice))
 						{
 							m_api["dev,address"] = strDeviceItem;
-							return (uint)0;
+							return 0;
 						}
 					}
 					EditAddress.SelectAll();
@@ -264,15 +262,15 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 					if(this.Group == "guibitdevice")
 						bitSystemDevice = true;
 					if(strDeviceItem != null )
-						if(m_api.StringToDeviceItem(model, strDeviceItem, ref btpSystemDevice, bitSystemDevice ) == (uint)0)
+						if(m_api.StringToDeviceItem(model, strDeviceItem, ref btpSystemDevice, bitSystemDevice ) == 0)
 						{
 							if(this.Group != "guidsystemdevice" || m_api.IsSystemDeviceItem(btpSystemDevice))
 							{
 								m_api.DeviceItemToString(model, btpSystemDevice, ref strDeviceItem, bitSystemDevice );
 								// The type code is bytes 2 and 3, low byte first: bytes 0x80, 0x00
 								// give 0x0080, which looks up "BR".
-								index = (ushort)btpSystemDevice[2];
-								index |= (ushort)((ushort)btpSystemDevice[3] << 8);
+								index = btpSystemDevice[2];
+								index |= (ushort)(btpSystemDevice[3] << 8);
 								strDevice = (string)m_Tbl[(int)index];
 								if(strDevice != null && strDevice != "")
 								{
@@ -281,21 +279,21 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 										EditAddress.Text = strDeviceItem;
 									else
 										EditAddress.Text = strDeviceItem.Substring(strDevice.Length);
-									return (uint)0;
+									return 0;
 								}
 							}
 						}
 
 					// The group selects the default kind: 0 system, 1 bit, 2 word.
 					if(this.Group == "guidsystemdevice")
-						deviceType = (byte)0;
+						deviceType = 0;
 					else
 						if(this.Group == "guibitdevice")
-						deviceType = (byte)1;
+						deviceType = 1;
 					else
-						deviceType = (byte)2;
-					if(m_api.GetDefaultAddress(model, deviceType, ref btpSystemDevice) == (uint)0
-						&& m_api.DeviceItemToString(model, btpSystemDevice, ref strDeviceItem, bitSystemDevice) == (uint)0)
+						deviceType = 2;
+					if(m_api.GetDefaultAddress(model, deviceType, ref btpSystemDevice) == 0
+						&& m_api.DeviceItemToString(model, btpSystemDevice, ref strDeviceItem, bitSystemDevice) == 0)
 					{
 						m_api["dev,address"] = strDeviceItem;
 
@@ -327,13 +325,11 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 				ServoDetails_Click(sender, e);
 				return;
 			}
-			object m;
 			ushort model;
-			byte[] deviceItem = default(byte[]);
-			string strBuffer = default(string);
+			byte[] deviceItem = null;
+			string strBuffer = null;
 			
-			m = m_api["dev,model"];
-			model = Convert.ToUInt16(m);
+			model = Convert.ToUInt16(m_api["dev,model"]);
 			
 			// A failed save puts a placeholder address in the box, with a bit part when the group
 			// is bit.
@@ -346,16 +342,16 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 			}
 			else if(ComboDeviceType.Text=="...")
 			{
-				if(m_api.StringToDeviceItem(model, EditAddress.Text, ref deviceItem,BitFlag)==(uint)0
-							&& m_api.DeviceItemToString(model, deviceItem, ref strBuffer, BitFlag)==(uint)0)
+				if(m_api.StringToDeviceItem(model, EditAddress.Text, ref deviceItem,BitFlag)==0
+							&& m_api.DeviceItemToString(model, deviceItem, ref strBuffer, BitFlag)==0)
 				{
 					EditAddress.Text = strBuffer;
 				}
 			}
 			else
 			{
-				if(m_api.StringToDeviceItem(model, ComboDeviceType.Text+EditAddress.Text, ref deviceItem,BitFlag)==(uint)0
-							&& m_api.DeviceItemToString(model, deviceItem, ref strBuffer, BitFlag)==(uint)0)
+				if(m_api.StringToDeviceItem(model, ComboDeviceType.Text+EditAddress.Text, ref deviceItem,BitFlag)==0
+							&& m_api.DeviceItemToString(model, deviceItem, ref strBuffer, BitFlag)==0)
 				{
 					// Outside the servo path the only prefix is "BR", so dropping two characters
 					// leaves the address part.
