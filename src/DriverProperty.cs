@@ -1,10 +1,6 @@
 using System;
-using System.Text;
 
 using BradeVel.BaseClasses.EditDriver;
-
-using Res = System.Resources;
-using Asm = System.Reflection;
 
 namespace BradeVel.Drivers.GARNEREX_INVS
 {
@@ -87,17 +83,17 @@ namespace BradeVel.Drivers.GARNEREX_INVS
         {
             // The resource base name is "<namespace>.String" in this assembly. The signal dialog
             // names the same resource with a literal string, so both must change together.
-            string Schema = string.Format("{0}.String", this.GetType().Namespace);
-            Res.ResourceManager resxString;
-            resxString = new Res.ResourceManager(Schema, Asm.Assembly.GetExecutingAssembly());
+            string baseName = string.Format("{0}.String", this.GetType().Namespace);
+            System.Resources.ResourceManager resxString;
+            resxString = new System.Resources.ResourceManager(baseName, System.Reflection.Assembly.GetExecutingAssembly());
 
             return resxString.GetString("Name");
         }
         public override Object GetPropertyMakerName(UInt32 DriverID)
         {
-            string Schema = string.Format("{0}.String", this.GetType().Namespace);
-            Res.ResourceManager resxString;
-            resxString = new Res.ResourceManager(Schema, Asm.Assembly.GetExecutingAssembly());
+            string baseName = string.Format("{0}.String", this.GetType().Namespace);
+            System.Resources.ResourceManager resxString;
+            resxString = new System.Resources.ResourceManager(baseName, System.Reflection.Assembly.GetExecutingAssembly());
 
             return resxString.GetString("MakerName");
         }
