@@ -17,7 +17,6 @@ namespace BradeVel.Drivers.GARNEREX_INVS
 		private System.Windows.Forms.Label lbSlaveAddress;
 		private System.Windows.Forms.ComboBox cbSeries;
 		private System.Windows.Forms.Label lbInvertorModel;
-		private string strPreExtAddress = string.Empty; 
 
 		private string DefSlaveAddress		 = "StaNo";
 		private System.Windows.Forms.Label lblwaring;
